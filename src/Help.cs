@@ -37,14 +37,13 @@ public static bool helped;			//whether the ricks have been done
 	void Update () {
 	
 	}
-/// <summary>
-/// Never sets race, so brake and every later step stay blocked.
-/// </summary>
-public void racehelpHide()
+public void racehelpHide()				//this function is for hiding race help
 {
 	if(!race)
 	{
-		
+		race=true;
+		raceHelp.SetActive(false);
+		brakeHelp.SetActive(true);
 	}
 }
 public void brakeHelpHide()				//this function is for hiding brake help

@@ -25,7 +25,7 @@ public class Hitting : MonoBehaviour {
 		{
 			crashed=true;
 			coll.collider.GetComponent<BoxCollider>().enabled=false;
-			Vector3 tempPosition=GameObject.Find("Jet Camera").transform.localPosition;
+			Vector3 tempPosition=GameObject.Find("Jet Camera").transform.position;
 			GameObject.Find("Jet Camera").transform.parent=null;
 			GameObject.Find("Jet Camera").transform.position=tempPosition;
 			Invoke("gameCrashed",3.0f);

@@ -42,7 +42,10 @@ public class ObjectiveText : MonoBehaviour {
 	}
 	IEnumerator delaytext()
 	{
-		yield return new WaitForSeconds(0.1f);
+		// The level is frozen (time scale 0) while the call types, so the waits run on real time.
+		float resume = Time.realtimeSinceStartup + 0.1f;
+		while(Time.realtimeSinceStartup < resume)
+			yield return null;
 		// Disabling the component stops the typing early but still leads to the OK button.
 		if(counter < temp.Length && enabled)
 		{
@@ -58,7 +61,9 @@ public class ObjectiveText : MonoBehaviour {
 	}
 	IEnumerator delayfordisappear()
 	{
-		yield return new WaitForSeconds(1f);
+		float resume = Time.realtimeSinceStartup + 1f;
+		while(Time.realtimeSinceStartup < resume)
+			yield return null;
 		okButton.SetActive(true);
 	}
 }

@@ -155,7 +155,7 @@ public class Rotation : MonoBehaviour {
 			}
 		}
 		// A full lock of 270 gives steer input 1; 135 gives 0.5.
-		CCV.steerInput = total / 270; // turn control according to steering
+		CCV.steerInput = Mathf.Clamp(total, -270, 270) / 270; // turn control according to steering
 
 		
 	} // Update()
