@@ -13,8 +13,8 @@ public class Hitting : MonoBehaviour {
 	}
 	void OnCollisionEnter(Collision coll)
 	{
-		// Any untagged object counts as a crash: fire shows, and game over follows after 5 s.
-		if(coll.collider.tag=="Untagged")			//Untagged object are those which are no defined tag
+		// The first untagged object hit counts as a crash: fire shows, and game over follows after 5 s.
+		if(coll.collider.tag=="Untagged" && !fire.activeSelf)			//Untagged object are those which are no defined tag
 		{
 			fire.SetActive(true);
 			Invoke("gameCrashed",5.0f);

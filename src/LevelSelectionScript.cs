@@ -63,7 +63,6 @@ public void selectLevel(){
 		// Breaks on the first pass, so this always tries level 0.
 		for( i=0;i<Levels.Length;i++){
 		temp=i;
-			audio.PlayOneShot(touch);
 			CheckLevelIslocked(temp);
 		   	break;
 

@@ -49,14 +49,13 @@ public class MaxController : MonoBehaviour
 		// above the character's current position.
 		middle.transform.position =	new Vector3(transform.position.x,transform.position.y + 1,transform.position.z);
 		if(punchingBool){
-			// Only the direction is scaled; Physics.Raycast with no distance still tests an
-			// unlimited length.
+			// The punch reaches as far as the drawn ray, 0.2 units.
 			Vector3 forward = middle.transform.TransformDirection(Vector3.forward) * 0.2f;
 			Debug.DrawRay(middle.transform.position, forward, Color.green);
 			ray = new Ray(middle.transform.position, forward);
 			// Only runs while punchingBool is set, i.e. from punching() until stopPunch fires one
 			// "Animation3" length later.
-			if(Physics.Raycast(ray,out hit))
+			if(Physics.Raycast(ray,out hit,forward.magnitude))
 			{
 				if(hit.collider.name == "citizen1")
 				{

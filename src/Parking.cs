@@ -51,10 +51,10 @@ public class Parking : MonoBehaviour
 
 	void OnTriggerEnter(Collider entered)
 	{
-		// Fires every time the chassis enters, so re-entering drops the heaps again and adds a
-		// second Rigidbody to each heap.
-		if(entered.collider.name == "Chassis")
+		// Only the chassis' first entry drops the heaps.
+		if(entered.collider.name == "Chassis" && !called_help)
 		{
+			called_help = true;
 			glacierFall();
 		}
 	}

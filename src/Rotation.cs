@@ -108,14 +108,14 @@ public class Rotation : MonoBehaviour {
 					OnUp ();
 				}
 				// A touch is only adopted as the steering touch if it begins inside the wheel
-				// area; its index is remembered so only that finger's release triggers OnUp.
+				// area; its finger id is remembered so only that finger's release triggers OnUp.
 				for (int i = 0; i < Input.touchCount; i++) {
 					Touch t = Input.GetTouch (i);
 					ray2 = hcamera.ScreenPointToRay (t.position);
 					if (t.phase == TouchPhase.Began) { // if touch began on the steering control
 						if (isInBounds (t.position)) {
 							OnDown (t.position);
-							steeringTouchPoint = i;
+							steeringTouchPoint = t.fingerId;
 						}
 					}
 					if (t.phase == TouchPhase.Moved) { // touch is dragged
@@ -123,11 +123,11 @@ public class Rotation : MonoBehaviour {
 							OnDrag (t.position);
 						}
 					} else if (t.phase == TouchPhase.Ended) { // touch stops
-						if (i == steeringTouchPoint) {
+						if (t.fingerId == steeringTouchPoint) {
 							OnUp ();
 						}
 					} else if (t.phase == TouchPhase.Canceled) { // touch stops
-						if (i == steeringTouchPoint) {
+						if (t.fingerId == steeringTouchPoint) {
 							OnUp ();
 						}
 					}

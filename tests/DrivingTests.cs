@@ -12,6 +12,18 @@ public class DrivingTests : EngineTest {
 		Host.Frame(0.02f);
 	}
 
+	// Several touches at once, each with its finger id.
+	static void Touches(params Touch[] touches)
+	{
+		Input.touches = touches;
+		Host.Frame(0.02f);
+	}
+
+	static Touch Finger(int id, TouchPhase phase, float x, float y)
+	{
+		return new Touch { fingerId = id, phase = phase, position = new Vector2(120.5f + x, 164.5f + y) };
+	}
+
 	[Fact]
 	public void ArrowKeyTurnsTheWheelUpToFullLock()
 	{
@@ -45,6 +57,24 @@ public class DrivingTests : EngineTest {
 		Input.touches = new Touch[0];
 		Host.Run(0.2f);
 		Assert.Equal(0, Car.steerInput);
+		// Other fingers come and go beside the wheel's finger 1 and shift its index; only finger 1
+		// releases the wheel.
+		Touch off = Finger(0, TouchPhase.Began, 600, 0);
+		Touches(off, Finger(1, TouchPhase.Began, -50, 50));
+		off.phase = TouchPhase.Stationary;
+		Touches(off, Finger(1, TouchPhase.Moved, 0, 50));
+		Touches(off, Finger(1, TouchPhase.Moved, 50, 50));
+		Touches(off, Finger(1, TouchPhase.Moved, 50, 0));
+		off.phase = TouchPhase.Ended;
+		Touches(off, Finger(1, TouchPhase.Stationary, 50, 0));
+		Touches(Finger(1, TouchPhase.Stationary, 50, 0), Finger(2, TouchPhase.Began, 600, 0));
+		Touches(Finger(1, TouchPhase.Stationary, 50, 0), Finger(2, TouchPhase.Ended, 600, 0));
+		Touches(Finger(1, TouchPhase.Stationary, 50, 0), Finger(2, TouchPhase.Began, 600, 0));
+		Assert.Equal(90f / 270, Car.steerInput, 3);
+		Touches(Finger(1, TouchPhase.Ended, 50, 0), Finger(2, TouchPhase.Stationary, 600, 0));
+		Touches(Finger(2, TouchPhase.Stationary, 600, 0));
+		Assert.InRange(Car.steerInput, 0.01f, 0.3f);
+		Input.touches = new Touch[0];
 	}
 
 	[Fact]

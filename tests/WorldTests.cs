@@ -121,13 +121,17 @@ public class WorldTests : EngineTest {
 		citizen.GetComponent<CharactersScript>().charcterTargets = new[] { Make("Far") };
 		citizen.GetComponent<CharactersScript>().charcterTargets[0].transform.position = new Vector3(0, 0, 50);
 		Host.Frame(0.02f);
-		citizen.transform.position = max.transform.position + new Vector3(0, 1, 2);
+		citizen.transform.position = max.transform.position + new Vector3(0, 1, 0.6f);
 		GameController.IsGameOver = true;
 		max.punching();
 		Host.Run(1f);
 		Assert.True(citizen.activeSelf);
 		GameController.IsGameOver = false;
 		citizen.transform.position = max.transform.position + new Vector3(0, 1, 2);
+		max.punching();
+		Host.Run(1f);
+		Assert.True(citizen.activeSelf);
+		citizen.transform.position = max.transform.position + new Vector3(0, 1, 0.6f);
 		max.punching();
 		Host.Frame(0.02f);
 		Assert.False(citizen.activeSelf);

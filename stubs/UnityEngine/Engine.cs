@@ -105,6 +105,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
+		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -164,8 +165,16 @@ namespace UnityEngine
 		/// </summary>
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
+			return Raycast(ray, out hitInfo, float.MaxValue);
+		}
+
+		/// <summary>
+		/// As above, for a collider entered within maxDistance of the start.
+		/// </summary>
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+		{
 			hitInfo = new RaycastHit();
-			float nearest = float.MaxValue;
+			float nearest = maxDistance;
 			foreach (GameObject g in GameObject.scene.Where(g => g.activeInHierarchy))
 			{
 				Collider c = g.GetComponent<Collider>();

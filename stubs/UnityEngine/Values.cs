@@ -178,7 +178,7 @@ namespace UnityEngine
 		public Ray(Vector3 origin, Vector3 direction)
 		{
 			this.origin = origin;
-			this.direction = direction;
+			this.direction = direction / direction.magnitude;
 		}
 	}
 
