@@ -1,7 +1,4 @@
-using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
-using Object = System.Object;
 
 /// <summary>
 /// Trigger that drops the snow heaps when the truck chassis enters, then raises the rescue call.

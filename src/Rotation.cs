@@ -1,7 +1,4 @@
-using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
-using Object = System.Object;
 
 /// <summary>
 /// On-screen steering wheel: turns drag or arrow-key input into an angle total clamped to ±270 and

@@ -1,7 +1,4 @@
-using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
-using Object = System.Object;
 
 public class Saplash : MonoBehaviour {
 

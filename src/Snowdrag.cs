@@ -1,7 +1,4 @@
-using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
-using Object = System.Object;
 
 /// <summary>
 /// Pushed snow grows taller as it travels and hides any heap it collides with.

@@ -1,8 +1,5 @@
-using System;
 using UnityEngine;
-using Object = System.Object;
 using UnityEngine.UI;
-using System.Threading;
 /// <summary>
 /// Level clock measured against timeSinceLevelLoad, with paused spans left out.
 /// </summary>
