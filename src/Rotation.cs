@@ -29,12 +29,11 @@ public class Rotation : MonoBehaviour {
 
 	bool isPaused;
 
-	int Platform;
+	RuntimePlatform Platform;
 
 	RaycastHit hit,hit2;
 
 	int steeringTouchPoint;
-	public Rotation () {}
 	
 	public void Pause(bool val){
 		isPaused = val;
@@ -56,7 +55,7 @@ public class Rotation : MonoBehaviour {
 		steeringRect2 = new Rect(0,sty - 30, Utils.getX(texture_steering.width + 60), Utils.getY(texture_steering.height + 140));
 		
 		
-		Platform = (int)Application.platform;
+		Platform = Application.platform;
 		
 		// find camera that renders steering
 		for(int i = 0;i<Camera.allCameras.Length;i++){
@@ -77,7 +76,7 @@ public class Rotation : MonoBehaviour {
 			}
 			
 			// for a pc platform (mouse input for steering)
-			if (Platform == 0 || Platform == 7) {
+			if (Platform == RuntimePlatform.OSXEditor || Platform == RuntimePlatform.WindowsEditor) {
 				// if right arrow key is pressed
 				if (Input.GetAxis ("Horizontal") > 0) {
 					isMouseUp = false;
@@ -187,18 +186,18 @@ public class Rotation : MonoBehaviour {
 			total = -270;
 		}
 		
-		int num1 = (int)angle1;
-		int num2 = (int)angle2;
+		int wholeAngle1 = (int)angle1;
+		int wholeAngle2 = (int)angle2;
 		
-		if (num1 != num2) {
+		if (wholeAngle1 != wholeAngle2) {
 			// Angle changes are only added when both readings sit in the same half-plane, which
 			// skips the jump across the ±180 boundary.
-			if (num1 < 0 && num2 < 0) {
-				total += Mathf.Abs (num2) - Mathf.Abs (num1);
+			if (wholeAngle1 < 0 && wholeAngle2 < 0) {
+				total += Mathf.Abs (wholeAngle2) - Mathf.Abs (wholeAngle1);
 				
 			}
-			if (num1 > 0 && num2 > 0) {
-				total += Mathf.Abs (num1) - Mathf.Abs (num2);
+			if (wholeAngle1 > 0 && wholeAngle2 > 0) {
+				total += Mathf.Abs (wholeAngle1) - Mathf.Abs (wholeAngle2);
 				
 			}
 			if (total >= prevtotal) {
