@@ -11,7 +11,7 @@ public class LevelSelectionScript : MonoBehaviour {
 	public GameObject BackButton;
 	public AudioClip touch;
 	public GameObject Loading;
-	int temp=0;
+	int selectedLevel=0;
 	
 	// Use this for initialization
 	void Start () {
@@ -26,7 +26,7 @@ public class LevelSelectionScript : MonoBehaviour {
 		
 		unlocklevel=PlayerPrefs.GetInt("levels");
 		SetLock();
-		temp=0;
+		selectedLevel=0;
 	}
 	
 	// Update is called once per frame
@@ -37,14 +37,14 @@ public class LevelSelectionScript : MonoBehaviour {
 	/// <summary>
 	/// Levels below the saved count are open; level index n loads scene n+4.
 	/// </summary>
-	public void CheckLevelIslocked(int temp ){
+	public void CheckLevelIslocked(int level ){
 		
 		audio.PlayOneShot(touch);
-		if(temp<unlocklevel){
-			PlayerPrefs.SetInt("level",temp+4 );
+		if(level<unlocklevel){
+			PlayerPrefs.SetInt("level",level+4 );
 				PlayerPrefs.Save();
 				Loading.SetActive(true);
-				Application.LoadLevel(temp+4);
+				Application.LoadLevel(level+4);
 			
 			
 		}
@@ -62,8 +62,8 @@ public void selectLevel(){
 		
 		// Breaks on the first pass, so this always tries level 0.
 		for( i=0;i<Levels.Length;i++){
-		temp=i;
-			CheckLevelIslocked(temp);
+		selectedLevel=i;
+			CheckLevelIslocked(selectedLevel);
 		   	break;
 
 

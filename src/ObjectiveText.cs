@@ -10,7 +10,7 @@ public class ObjectiveText : MonoBehaviour {
 
 	string[] objectives;
 	public Text objtext;
-	string temp;
+	string currentObjective;
 	public GameObject help;
 	public GameObject okButton;
 	int counter;
@@ -30,7 +30,7 @@ public class ObjectiveText : MonoBehaviour {
 
 		// Levels are offset by 4 from the array; scene index 4 uses entry 0 and 13 uses entry 9,
 		// and anything outside 4..13 throws.
-		temp = objectives[Application.loadedLevel-4];
+		currentObjective = objectives[Application.loadedLevel-4];
 		counter = 0;
 		StartCoroutine(delaytext());
 	}
@@ -47,10 +47,10 @@ public class ObjectiveText : MonoBehaviour {
 		while(Time.realtimeSinceStartup < resume)
 			yield return null;
 		// Disabling the component stops the typing early but still leads to the OK button.
-		if(counter < temp.Length && enabled)
+		if(counter < currentObjective.Length && enabled)
 		{
 			// One character every 0.1 s; a 50-character call takes about 5 s to type.
-			objtext.text = objtext.text + temp[counter];
+			objtext.text = objtext.text + currentObjective[counter];
 			counter++;
 			// Each character starts a new coroutine, chaining rather than looping.
 			StartCoroutine(delaytext());

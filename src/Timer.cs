@@ -25,7 +25,7 @@ public class Timer : MonoBehaviour
 
 	private double start_paused_seconds = -1;
 	private double paused_seconds = -1;
-	float temp;
+	float remainingSeconds;
 	
 	public void reset()
 	{
@@ -50,9 +50,9 @@ public class Timer : MonoBehaviour
 	{
 		// Remaining time is the level limit minus elapsed seconds, with the level index offset by
 		// 4; a 120 s limit and 30 s elapsed shows 90.
-		temp = GameController.TimerPerlevel[Application.loadedLevel-4] - Mathf.RoundToInt((float)seconds);
+		remainingSeconds = GameController.TimerPerlevel[Application.loadedLevel-4] - Mathf.RoundToInt((float)seconds);
 		
-		TimerDispaly.GetComponent<Text>().text= temp.ToString();
+		TimerDispaly.GetComponent<Text>().text= remainingSeconds.ToString();
 
 		PlayerPrefs.SetInt("Seconds", Mathf.RoundToInt((float)seconds));
 		// Toggle is true once per timeDelay interval, so each interval sends a timeout result of 2
