@@ -193,9 +193,9 @@ public class GameController : MonoBehaviour
 	/// A null sprite means a win and shows the score and unlock path. Any sprite means a failure
 	/// shown with that image.
 	/// </summary>
-	void Createdialoge (Sprite obj)
+	void Createdialoge (Sprite failImage)
 	{
-		if (obj == null) {
+		if (failImage == null) {
 			GameOverDialoge.SetActive (true);
 			TimeGameOver.GetComponent<Text> ().text = PlayerPrefs.GetInt ("Seconds").ToString () + " Sec";
 			ScoreGameOver.GetComponent<Text> ().text = ScoreCalculator ().ToString ();
@@ -218,7 +218,7 @@ public class GameController : MonoBehaviour
 			GameOverDialoge.SetActive (true);
 			TimeGameOver.GetComponent<Text> ().text = PlayerPrefs.GetInt ("Seconds").ToString () + " Sec";
 			ScoreGameOver.GetComponent<Text> ().text = PlayerPrefs.GetInt ("Score").ToString ();
-			GameOverImage.GetComponent<Image> ().sprite = obj;
+			GameOverImage.GetComponent<Image> ().sprite = failImage;
 			Nextbutton.SetActive (false);
 		}
 	}
